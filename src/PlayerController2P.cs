@@ -172,7 +172,7 @@ public class PlayerController2P : MonoBehaviour
     }
     private void OnCollisionExit2D(Collision2D col)
     {
-        if (col.gameObject.tag.Equals("AirGround"))
+        if (col.gameObject.tag.Equals("Airground"))
         {
             if (rigid2D.velocity.y != 0)
             {
