@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,7 +26,7 @@ public static class Program
                 if (words.Length == 0) continue;
                 if (words[0] == "quit") return;
                 try { Run(words[0], words.Skip(1).ToArray()); }
-                catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidOperationException)
+                catch (Exception e) when (e is ArgumentException || e is FormatException || e is OverflowException || e is InvalidOperationException)
                 {
                     Console.WriteLine("? " + e.Message);
                 }
@@ -35,7 +36,7 @@ public static class Program
         if (Engine.Quitting) Console.WriteLine("(the game quit)");
     }
 
-    /// <summary>One command; `click` calls the menu button's method, as a UI Button would.</summary>
+    /// <summary>One command; `click` calls one of SceneDirector's own button methods, as a UI Button would.</summary>
     public static void Run(string verb, params string[] args)
     {
         KeyCode[] Keys() => args.Select(a => Enum.Parse<KeyCode>(a, true)).ToArray();
@@ -47,7 +48,8 @@ public static class Program
             case "click":
                 var director = Engine.Objects.Select(o => o.GetComponent<SceneDirector>()).FirstOrDefault(d => d != null)
                     ?? throw new InvalidOperationException("no menu in " + Engine.SceneName);
-                var method = typeof(SceneDirector).GetMethod(args.FirstOrDefault() ?? "")
+                var method = typeof(SceneDirector).GetMethod(args.FirstOrDefault() ?? "",
+                    BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes)
                     ?? throw new ArgumentException("no button " + args.FirstOrDefault());
                 method.Invoke(director, null);
                 break;
