@@ -39,6 +39,11 @@ public class BossHit : MonoBehaviour
                 spriteRenderer.color = new Color(1, 1, 1, 0.5f);
                 col.enabled = false;
                 bossmove.enabled = false;
+                // Disabling does not stop calls already queued, so a pending attack is dropped and
+                // its warning hidden here.
+                bossmove.CancelInvoke();
+                bossmove.LaserWarning.enabled = false;
+                bossmove.BubbleGumWarning.enabled = false;
                 rigid2D.bodyType = RigidbodyType2D.Dynamic;
                 Invoke("DeActive", 5f);
                 // Checked once at the moment of death, so this destroys only a boss already below

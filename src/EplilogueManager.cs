@@ -71,6 +71,8 @@ public class EplilogueManager : MonoBehaviour
                 txt8.enabled = true;
                 if (Input.GetKey(KeyCode.Space))
                 {
+                    // Held for several frames, Space still leaves only once.
+                    txtDelay = true;
                     fademanager.sceneMove = true;
                     Invoke("finishEpilogue", 2.0f);
                 }
@@ -82,7 +84,7 @@ public class EplilogueManager : MonoBehaviour
     {
         // Each step adds 0.01 to alpha and waits 0.02 s, so a full fade takes about 100 steps,
         // roughly 2 seconds per line.
-        txt.color = new Color(0, 0, 0);
+        txt.color = new Color(0, 0, 0, 0);
         txt.enabled = true;
         float fade = 0f;
         while (fade < 1f)

@@ -40,10 +40,11 @@ public class Machine : MonoBehaviour
             bossDown = true;
         }
 
-        // Uses key release so one press triggers once; a further release would queue the fade and
-        // scene load again.
+        // Uses key release so one press triggers once; work is cleared so a further release does
+        // not queue the fade and scene load again.
         if(work && Input.GetKeyUp(KeyCode.Return))
         {
+            work = false;
             MachineText.enabled = false;
             auSrc.PlayOneShot(workSound, 3.0f);
             Debug.Log("Work");

@@ -25,6 +25,7 @@ public class PlayerController : MonoBehaviour
     public float shootDelay = 0.5f;
     bool onDelay = false;              // 現在操作できない状態かどうか
     bool onGround = false;             // Groundに乗っているかどうかを判定する
+    bool walkKeyUp = false;            // 左右移動キーが離されたか (Update で拾い、次の FixedUpdate で使う)
     int direction = 1;
     private GameObject UI;
     private GameObject portal;
@@ -63,6 +64,17 @@ public class PlayerController : MonoBehaviour
 
         //サウンド関連
         this.auSrc = GetComponent<AudioSource>();
+    }
+
+    // A walk key release lasts one rendered frame, which may run no physics step, so it is kept
+    // here until the next FixedUpdate stops the walk.
+    void Update()
+    {
+        if (this.playerRole ? Input.GetKeyUp(KeyCode.D) || Input.GetKeyUp(KeyCode.A)
+                            : Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.LeftArrow))
+        {
+            this.walkKeyUp = true;
+        }
     }
 
     // Physics関連の処理はここで行う
@@ -167,10 +179,11 @@ public class PlayerController : MonoBehaviour
             }
 
             // 左右移動キーが押されていた場合、その適用を終了させる
-            if (Input.GetKeyUp(KeyCode.D) || Input.GetKeyUp(KeyCode.A))
+            if (this.walkKeyUp)
             {
                 // Zeroing x on release stops sliding but keeps vertical motion, so a jump arc is
                 // not cut short.
+                this.walkKeyUp = false;
                 this.rigid2D.velocity = new Vector2(0, this.rigid2D.velocity.y);
             }
 
@@ -268,8 +281,9 @@ public class PlayerController : MonoBehaviour
             }
 
             // 左右移動キーが押されていた場合、その適用を終了させる
-            if (Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.LeftArrow))
+            if (this.walkKeyUp)
             {
+                this.walkKeyUp = false;
                 this.rigid2D.velocity = new Vector2(0, this.rigid2D.velocity.y);
             }
 

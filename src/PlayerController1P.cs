@@ -21,6 +21,7 @@ public class PlayerController1P : MonoBehaviour
     private int direction = 1;
     private bool ending = false, onDelay = false, onGround = false;//각종 조작 방식.
     bool active = true;
+    bool walkKeyUp = false; //이동 키를 뗐는지 (Update에서 받고 다음 FixedUpdate에서 씀)
 
     public GameObject BulletPrefabLeft, BulletPrefabRight; //총알 왼쪽 오른쪽
     public AudioSource auSrc;
@@ -35,6 +36,16 @@ public class PlayerController1P : MonoBehaviour
         spriteRenderer = GetComponent<SpriteRenderer>();
         fademanager = GameObject.Find("FadeManager").GetComponent<FadeManager>();
         auSrc = GetComponent<AudioSource>();
+    }
+
+    // A walk key release lasts one rendered frame, which may run no physics step, so it is kept
+    // here until the next FixedUpdate stops the walk.
+    void Update()
+    {
+        if (Input.GetKeyUp(KeyCode.D) || Input.GetKeyUp(KeyCode.A))
+        {
+            walkKeyUp = true;
+        }
     }
 
     void FixedUpdate()   //키 조작법,좌우이동,점프,공격,죽음,빠른이동 방지
@@ -110,8 +121,9 @@ public class PlayerController1P : MonoBehaviour
 
             // Releasing a walk key zeroes horizontal speed so the fighter does not slide. Vertical
             // speed is kept so a jump continues.
-            if (Input.GetKeyUp(KeyCode.D) || Input.GetKeyUp(KeyCode.A))
+            if (walkKeyUp)
             {
+                walkKeyUp = false;
                 rigid2D.velocity = new Vector2(0, rigid2D.velocity.y);
             }
             if (Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.A))

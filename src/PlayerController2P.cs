@@ -25,6 +25,7 @@ public class PlayerController2P : MonoBehaviour
     private int direction = -1;
     private bool onDelay = false, onGround = false,ending=false; //각종 조작 방식.
     bool active = true;
+    bool walkKeyUp = false; //이동 키를 뗐는지 (Update에서 받고 다음 FixedUpdate에서 씀)
 
     public GameObject BulletPrefabLeft, BulletPrefabRight; //총알 왼쪽 오른쪽
     public AudioSource auSrc;
@@ -40,6 +41,16 @@ public class PlayerController2P : MonoBehaviour
         fademanager = GameObject.Find("FadeManager").GetComponent<FadeManager>();
         auSrc = GetComponent<AudioSource>();
 
+    }
+
+    // A walk key release lasts one rendered frame, which may run no physics step, so it is kept
+    // here until the next FixedUpdate stops the walk.
+    void Update()
+    {
+        if (Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.LeftArrow))
+        {
+            walkKeyUp = true;
+        }
     }
 
     void FixedUpdate()   //키 조작법,좌우이동,점프,공격,죽음,빠른이동 방지
@@ -115,8 +126,9 @@ public class PlayerController2P : MonoBehaviour
             }
             // Releasing an arrow zeroes horizontal speed so the fighter does not slide. Vertical
             // speed is kept.
-            if (Input.GetKeyUp(KeyCode.RightArrow) || Input.GetKeyUp(KeyCode.LeftArrow))
+            if (walkKeyUp)
             {
+                walkKeyUp = false;
                 rigid2D.velocity = new Vector2(0, rigid2D.velocity.y);
             }
             if (Input.GetKey(KeyCode.RightArrow) && Input.GetKey(KeyCode.LeftArrow))

@@ -92,6 +92,8 @@ public class PrologueManager : MonoBehaviour
                 txt12.enabled = true;
                 if (Input.GetKey(KeyCode.Space))
                 {
+                    // Held for several frames, Space still leaves only once.
+                    txtDelay = true;
                     fademanager.sceneMove = true;
                     Invoke("finishPrologue", 2.0f);
                 }           
@@ -101,7 +103,7 @@ public class PrologueManager : MonoBehaviour
 
     IEnumerator TextFadeInCoroutine(Text txt)
     {
-        txt.color = new Color(0, 0, 0);
+        txt.color = new Color(0, 0, 0, 0);
         txt.enabled = true;
         float fade = 0f;
         while (fade < 1f)

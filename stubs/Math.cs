@@ -67,7 +67,7 @@ namespace UnityEngine
         /// <summary>Game time runs Engine.FrameTime a frame, scaled by timeScale.</summary>
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime => Engine.FrameTime;
+        public static float fixedDeltaTime => 0.02f;
         internal static double time, unscaledTime;
     }
 

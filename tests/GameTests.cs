@@ -17,6 +17,7 @@ public class GameTests
         CutSceneManager.stageNum = stageNum;
         CutSceneManager.cutSceneStart = false;
         UnityEngine.Random.InitState(0);
+        Engine.FrameTime = Time.fixedDeltaTime;
         Scenes.Register();
         Engine.Start(scene);
     }
@@ -124,6 +125,12 @@ public class GameTests
         Assert.Equal(4, Player.jumpCount);
         for (int i = 0; i < 7; i++) { Press("J"); Frames(30); }
         Assert.Equal((true, 7), (Player.playerRole, Player.shootCount));
+        Engine.FrameTime = 0.01f;
+        Program.Run("hold", "D");
+        Frames(30);
+        Program.Run("release", "D");
+        Frames(3);
+        Assert.Equal(0, Player.GetComponent<Rigidbody2D>().velocity.x);
     }
 
     [Fact]
