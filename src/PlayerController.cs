@@ -110,7 +110,7 @@ public class PlayerController : MonoBehaviour
                 if (this.direction == 1)
                 {
                     //弾丸Prefabから弾丸のインスタンスを作成
-                    GameObject bullet = Instantiate(BulletPrefabRight) as GameObject;
+                    GameObject bullet = Instantiate(BulletPrefabRight);
 
                     //弾丸の初期位置をこのスクリプトがアタッチされているオブジェクトの位置から1m右にする
                     bullet.transform.position = new Vector3(transform.position.x + 1f,
@@ -126,7 +126,7 @@ public class PlayerController : MonoBehaviour
                 else if (this.direction == -1)
                 {
                     //弾丸Prefabから弾丸のインスタンスを作成
-                    GameObject bullet = Instantiate(BulletPrefabLeft) as GameObject;
+                    GameObject bullet = Instantiate(BulletPrefabLeft);
 
                     //弾丸の初期位置をこのスクリプトがアタッチされているオブジェクトの位置から1m左にする
                     bullet.transform.position = new Vector3(transform.position.x - 1f,
@@ -219,7 +219,7 @@ public class PlayerController : MonoBehaviour
                 if (this.direction == 1)
                 {
                     //弾丸Prefabから弾丸のインスタンスを作成
-                    GameObject bullet = Instantiate(BulletPrefabRight) as GameObject;
+                    GameObject bullet = Instantiate(BulletPrefabRight);
 
                     //弾丸の初期位置をこのスクリプトがアタッチされているオブジェクトの位置から1m右にする
                     bullet.transform.position = new Vector3(transform.position.x + 1f,
@@ -233,7 +233,7 @@ public class PlayerController : MonoBehaviour
                 else if (this.direction == -1)
                 {
                     //弾丸Prefabから弾丸のインスタンスを作成
-                    GameObject bullet = Instantiate(BulletPrefabLeft) as GameObject;
+                    GameObject bullet = Instantiate(BulletPrefabLeft);
 
                     //弾丸の初期位置をこのスクリプトがアタッチされているオブジェクトの位置から1m左にする
                     bullet.transform.position = new Vector3(transform.position.x - 1f,
