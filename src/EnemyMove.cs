@@ -57,8 +57,8 @@ public class EnemyMove : MonoBehaviour
         }
 
         //next recursive
-        float nextTinkTime = Random.Range(2f, 5f);
-        Invoke("Think", nextTinkTime);
+        float nextThinkTime = Random.Range(2f, 5f);
+        Invoke("Think", nextThinkTime);
     }
 
     void Turn()

@@ -267,8 +267,8 @@ public class UIDirector : MonoBehaviour
     {
         // Vector3 is a value type, so this holds a copy of the jump gauge position that survives
         // the next assignment. Without it, both gauges would end up at the shot gauge's position.
-        Vector3 shootGage = jumpgauge.transform.position;
+        Vector3 jump = jumpgauge.transform.position;
         jumpgauge.transform.position = shootgauge.transform.position;
-        shootgauge.transform.position = shootGage;
+        shootgauge.transform.position = jump;
     }
 }
