@@ -22,8 +22,7 @@ public class BubbleGum : MonoBehaviour
             Destroy(gameObject);
         }
 
-        Vector3 vel = transform.up;
-        transform.position = transform.position + vel * bubbleGumSpeed;
+        transform.position = transform.position + transform.up * bubbleGumSpeed;
     }
 
     private void OnCollisionEnter2D(Collision2D collision)

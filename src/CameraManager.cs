@@ -26,7 +26,6 @@ public class CameraManager : MonoBehaviour
         Vector3 playerPos = target.transform.position;
         // Clamps the camera centre so the edges stay inside the limits; this requires limitMaxX -
         // limitMinX of at least twice the half width.
-        Vector3 vMoveTo = new Vector3(Mathf.Clamp(playerPos.x, limitMinX + cameraHalfWidth, limitMaxX - cameraHalfWidth), transform.position.y, transform.position.z);
-        transform.position = vMoveTo;
+        transform.position = new Vector3(Mathf.Clamp(playerPos.x, limitMinX + cameraHalfWidth, limitMaxX - cameraHalfWidth), transform.position.y, transform.position.z);
     }
 }
