@@ -60,7 +60,7 @@ public class PlayerController : MonoBehaviour
 
         //UIキャンバスを取得
         this.UI = GameObject.Find("UI");
-        GameObject.Find("portal");
+        this.portal = GameObject.Find("portal");
 
         //サウンド関連
         this.auSrc = GetComponent<AudioSource>();
